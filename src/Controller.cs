@@ -1739,7 +1739,7 @@ public class Controller : MonoBehaviour
 		int timeDiff = seconds - lTime;
 		if(timeDiff > refillTime)
 		{
-			PlayerPrefs.SetInt(lastTimeKey, seconds);
+			SaveValue(lastTimeKey, seconds);
 			PlayerPrefs.Save();
 			int ef = timeDiff/refillTime;
 			int energy =  GetEnergyCount() + ef;
