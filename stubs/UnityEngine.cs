@@ -32,16 +32,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 		
-		public override bool Equals(object other)
-		{
-			return base.Equals(other);
-		}
-		
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
-		
 		public static Object Instantiate(Object original)
 		{
 			GameObject source = (GameObject)original;
