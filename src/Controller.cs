@@ -1502,7 +1502,7 @@ public class Controller : MonoBehaviour
 			float val = -1;
 			
 			string str = SystemInfo.operatingSystem.Replace("iPhone OS ","");
-			float.TryParse(str.Substring(0,1),out val);
+			float.TryParse(str.Split('.')[0],out val);
 			return val;
 		}
     }
@@ -1546,10 +1546,11 @@ public class Controller : MonoBehaviour
 	
 	public void SetTotalScore(int score)
 	{
+		int roundScore = score;
 		score = score + GetTotalScore();
 		SaveValue(totalScoreKey, score);
 		
-		if(score >= 500000 && score <= 501000)
+		if(score >= 500000 && score - roundScore < 500000)
 		{
 			KTGameCenter.SharedCenter().SubmitAchievement(100, "grp.com.rhino.simulator.score500000", true);
 			if(!(Controller.SharedController().isAmazon))
@@ -1557,7 +1558,7 @@ public class Controller : MonoBehaviour
 				PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_SCORE_500000", true);
 			}
 		}
-		else if(score >= 200000 && score <= 201000)
+		else if(score >= 200000 && score - roundScore < 200000)
 		{
 			KTGameCenter.SharedCenter().SubmitAchievement(100, "grp.com.rhino.simulator.score200000", true);
 			if(!(Controller.SharedController().isAmazon))
@@ -1566,7 +1567,7 @@ public class Controller : MonoBehaviour
 			}
 			
 		}
-		else if(score >= 100000 && score <= 101000)
+		else if(score >= 100000 && score - roundScore < 100000)
 		{
 			KTGameCenter.SharedCenter().SubmitAchievement(100, "grp.com.rhino.simulator.score100000", true);
 			if(!(Controller.SharedController().isAmazon))
@@ -1583,21 +1584,22 @@ public class Controller : MonoBehaviour
 	
 	public void SetTotalKills(int kills)
 	{
+		int roundKills = kills;
 		kills = kills + GetTotalKills();
-		if(kills >= 500 && kills <= 600)
+		if(kills >= 500 && kills - roundKills < 500)
 		{
 			KTGameCenter.SharedCenter().SubmitAchievement(100, "grp.com.rhino.simulator.smash500", true);
 		}
-		else if(kills >= 100 && kills <= 130)
+		else if(kills >= 100 && kills - roundKills < 100)
 		{
 			KTGameCenter.SharedCenter().SubmitAchievement(100, "grp.com.rhino.simulator.smash100", true);
 		}
 		
 		SaveValue(totalKillsKey, kills);
 		
-		IncrementAndroidAchievmentCount("YOUR_ACHIEVEMENT_ID_KILLS_1", kills);
+		IncrementAndroidAchievmentCount("YOUR_ACHIEVEMENT_ID_KILLS_1", roundKills);
 	
-		IncrementAndroidAchievmentCount("YOUR_ACHIEVEMENT_ID_KILLS_2", kills);
+		IncrementAndroidAchievmentCount("YOUR_ACHIEVEMENT_ID_KILLS_2", roundKills);
 	}
 	
 	private void IncrementAndroidAchievmentCount(string key, int kills)
@@ -1686,7 +1688,7 @@ public class Controller : MonoBehaviour
 					energy = 8;
 				}
 				SaveValue(energyKey, energy);
-				SaveValue(lastTimeKey, seconds);
+				SaveValue(lastTimeKey, seconds - timeDiff % refillTime);
 			}
 		}
 		
@@ -1739,7 +1741,7 @@ public class Controller : MonoBehaviour
 		int timeDiff = seconds - lTime;
 		if(timeDiff > refillTime)
 		{
-			SaveValue(lastTimeKey, seconds);
+			SaveValue(lastTimeKey, seconds - timeDiff % refillTime);
 			PlayerPrefs.Save();
 			int ef = timeDiff/refillTime;
 			int energy =  GetEnergyCount() + ef;
@@ -1749,7 +1751,7 @@ public class Controller : MonoBehaviour
 			}
 			
 			SaveValue(energyKey, energy);
-			SaveValue(lastTimeKey, seconds);
+			SaveValue(lastTimeKey, seconds - timeDiff % refillTime);
 		}
 	}
 	
@@ -1810,6 +1812,7 @@ public class Controller : MonoBehaviour
 	{
 #if !UNITY_ANDROID
 		NotificationServices.RegisterForNotificationTypes(NotificationType.Alert | NotificationType.Badge | NotificationType.Sound);
+		NotificationServices.CancelAllLocalNotifications();
 		
 		LocalNotification l = new LocalNotification();
         l.fireDate =  System.DateTime.Now.AddSeconds(time);

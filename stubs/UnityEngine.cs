@@ -453,6 +453,11 @@ namespace UnityEngine
 		{
 			scheduledLocalNotifications.Add(notification);
 		}
+		
+		public static void CancelAllLocalNotifications()
+		{
+			scheduledLocalNotifications.Clear();
+		}
 	}
 	
 	//Game Center through Unity's Social API

@@ -313,6 +313,7 @@ public class ControllerTests
 		Assert.Equal(110, controller.GetTotalKills());
 		Assert.Contains(Social.reported, r => r.Key.EndsWith("smash100"));
 		Assert.Equal(2, PlayGameServices.steps.Count);
+		Assert.Equal(110, PlayGameServices.steps["YOUR_ACHIEVEMENT_ID_KILLS_1"]);
 		
 		controller.SetTotalRainmaker(controller.GetTotalRainmaker());
 		controller.SetTotalRainmaker(controller.GetTotalRainmaker());
@@ -326,10 +327,9 @@ public class ControllerTests
 	{
 		Controller controller = Boot(RuntimePlatform.Android);
 		Assert.Equal(8, controller.GetEnergyCount());
-		int scheduled = NotificationServices.scheduledLocalNotifications.Count;
 		Assert.True(controller.DecreaseEnergy());
 		Assert.Equal(7, controller.GetEnergyCount());
-		Assert.Equal(scheduled + 1, NotificationServices.scheduledLocalNotifications.Count);
+		Assert.Single(NotificationServices.scheduledLocalNotifications);
 		
 		controller.SetCustomEnergy(9);
 		Assert.Equal("8", mainMenu.energyText.text);
