@@ -1637,9 +1637,8 @@ public class Controller : MonoBehaviour
 	{
 		string key1 = key + key.GetHashCode();
 		string original = key.GetHashCode() + "$" + value + "$" + value.GetHashCode() ;
-		string encrypted1 = original;
 		
-		PlayerPrefs.SetString(key1,encrypted1);
+		PlayerPrefs.SetString(key1,original);
 		PlayerPrefs.Save();
 	}
 	
